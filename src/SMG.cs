@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class SMG : MonoBehaviour {
+    public GameObject pistol;
+    public GameObject smg1;
+    public float hitpoints = 100.0f;
+    void Start() {
+
+    }
+    void Damage(float damage) {
+        // Each hit with enough money charges 2000 again, even when weapon 5 is already selected.
+        if (GameObject.Find("SpawnObject").GetComponent<spawn>().money > 1999) {
+            GameObject.Find("playerController").GetComponent<weaponselector>().currentWeapon = 5;
+            GameObject.Find("SpawnObject").GetComponent<spawn>().money = GameObject.Find("SpawnObject").GetComponent<spawn>().money - 2000;
+        }
+        hitpoints = hitpoints - damage;
+    }
+    void Update() {
+    }
+}

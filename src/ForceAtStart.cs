@@ -28,4 +28,10 @@ public class ForceAtStart : MonoBehaviour
             print("balls destroyed");
         }
 	}
+
+    //Damaging what the ball hits, upwards from the object hit, so a head gets it before its zombie
+    private void OnCollisionEnter(Collision col)
+    {
+        col.gameObject.transform.SendMessageUpwards("Damage", 20f, SendMessageOptions.DontRequireReceiver);
+    }
 }

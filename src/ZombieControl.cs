@@ -11,7 +11,7 @@ public class ZombieControl : MonoBehaviour {
 	
 	private GameObject player;
 	private GameObject playerC;
-	public playercontroller pc;
+	public PlayerController pc;
 	public bool chase = true;
 	
 	private NavMeshAgent agent;

@@ -10,7 +10,7 @@ public class ZombieControl1 : MonoBehaviour {
 	
 	private GameObject player;
 	private GameObject playerC;
-	public playercontroller pc;
+	public PlayerController pc;
 	
 	
 	

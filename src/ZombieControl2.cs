@@ -11,7 +11,7 @@ public class ZombieControl2 : MonoBehaviour {
 	
 	private GameObject player;
 	private GameObject playerC;
-	public playercontroller pc;
+	public PlayerController pc;
 	
 	private NavMeshAgent agent;
 	private float shots;

@@ -10,7 +10,7 @@ public class ZombieControl3 : MonoBehaviour {
 	
 	private GameObject player;
 	private GameObject playerC;
-	public playercontroller pc;
+	public PlayerController pc;
 	
 	private NavMeshAgent agent;
 	private float shots;

@@ -80,7 +80,7 @@ public static class Game
 			gun.AddComponent<AudioSource>();
 		}
 
-		Make("weaponroot", new Vector3(10, 0, 15));
+		Make("weaponroot", new Vector3(10, 0, 12));
 		Make("menu1", new Vector3(10, 4, 5));
 		Make("startcube", new Vector3(10, 1.5f, 5), 1).AddComponent<Start1>();
 		for (int i = 0; i < 4; i++)

@@ -26,7 +26,7 @@ public static class Game
 		Console.WriteLine(spawner.level < 2 ? "level 2 not reached" : "level 2 reached");
 	}
 
-	// The start cube first; once the zombies have broken a barricade, the nearest living one.
+	// The start cube first; once the zombies have broken the wood8 barricade, the nearest living one.
 	static GameObject Target()
 	{
 		GameObject cube = GameObject.Find("startcube");
@@ -92,10 +92,8 @@ public static class Game
 		GameObject door = Make("door", new Vector3(0, 2, 25));
 		door.AddComponent<Animator>();
 		door.AddComponent<door>();
-		Make("doorE", new Vector3(4, 6, -12)).AddComponent<Rigidbody>().useGravity = false;
-		GameObject.Find("doorE").AddComponent<doorE>();
-		Make("door2E", new Vector3(-20, 3, 20)).AddComponent<Rigidbody>().useGravity = false;
-		GameObject.Find("door2E").AddComponent<door2E>();
+		Door<doorE>("doorE", new Vector3(4, 6, -12));
+		Door<door2E>("door2E", new Vector3(-20, 3, 20));
 
 		GameObject spawnObject = Make("SpawnObject", Vector3.zero);
 		spawn spawner = spawnObject.AddComponent<spawn>();
@@ -140,6 +138,14 @@ public static class Game
 		Rigidbody board = Make(name, at, 0.4f).AddComponent<Rigidbody>();
 		board.useGravity = false;
 		board.constraints = RigidbodyConstraints.FreezeAll;
+	}
+
+	// A door that a blast can throw.
+	static void Door<T>(string name, Vector3 at) where T : MonoBehaviour, new()
+	{
+		GameObject door = Make(name, at);
+		door.AddComponent<Rigidbody>().useGravity = false;
+		door.AddComponent<T>();
 	}
 
 	static GameObject Pickup(string name, float x)

@@ -37,7 +37,23 @@ public class GameTests
 
 	static int Count(string tag) { return Physics.OverlapSphere(Vector3.zero, 1000).Count(c => c.gameObject.tag == tag); }
 
-	static bool Released(string board) { return GameObject.Find(board).GetComponent<Rigidbody>().useGravity; }
+	// The last board leaves its rest position once the zombie has released the others to physics.
+	static void BreaksIn(string lastBoard, Vector3 rest, params string[] released)
+	{
+		Assert.True(RunUntil(() => GameObject.Find(lastBoard).transform.position != rest));
+		Assert.True(released.All(board => GameObject.Find(board).GetComponent<Rigidbody>().useGravity));
+	}
+
+	// The first hit comes 1 s after reaching the player, the next 2.9 s later.
+	void HitsThePlayerEvery2_9Seconds(float damage)
+	{
+		Assert.True(RunUntil(() => player.taken > 0));
+		Assert.Equal(damage, player.taken);
+		Host.Run(170);
+		Assert.Equal(damage, player.taken);
+		Host.Run(6);
+		Assert.Equal(2 * damage, player.taken);
+	}
 
 	// Fires at the target and waits until the ball (500 / 60 units a second) is there.
 	static void Shoot(GameObject target)
@@ -172,14 +188,8 @@ public class GameTests
 	public void ZombieControl1BreaksTheWood8BarricadeHurtsThePlayerAndPaysForHitsAndTheKill()
 	{
 		GameObject zombie = Spawn(spawner.zombie2, 38, 0, 12.82f);
-		Assert.True(RunUntil(() => GameObject.Find("wood8").transform.position != new Vector3(34.9f, 2.54f, 12.82f)));
-		Assert.True(Released("wood5") && Released("wood6") && Released("wood7"));
-		Assert.True(RunUntil(() => player.taken > 0));
-		Assert.Equal(200, player.taken);
-		Host.Run(170);
-		Assert.Equal(200, player.taken);
-		Host.Run(6);
-		Assert.Equal(400, player.taken);
+		BreaksIn("wood8", new Vector3(34.9f, 2.54f, 12.82f), "wood5", "wood6", "wood7");
+		HitsThePlayerEvery2_9Seconds(200);
 
 		Shoot(zombie);
 		Assert.Equal(110, spawner.money);
@@ -225,14 +235,8 @@ public class GameTests
 	public void ZombieControl3ReleasesTheWood4BarricadeHurtsThePlayerAndPaysForTheKill()
 	{
 		GameObject zombie = Spawn(spawner.zombie3, 12.3f, 0, -13);
-		Assert.True(RunUntil(() => GameObject.Find("wood4").transform.position != new Vector3(12.8f, 3, -10.4f)));
-		Assert.True(Released("wood1") && Released("wood2") && Released("wood3"));
-		Assert.True(RunUntil(() => player.taken > 0));
-		Assert.Equal(200, player.taken);
-		Host.Run(170);
-		Assert.Equal(200, player.taken);
-		Host.Run(6);
-		Assert.Equal(400, player.taken);
+		BreaksIn("wood4", new Vector3(12.8f, 3, -10.4f), "wood1", "wood2", "wood3");
+		HitsThePlayerEvery2_9Seconds(200);
 
 		Shoot(zombie);
 		Shoot(zombie);
@@ -244,12 +248,7 @@ public class GameTests
 	public void TheBossHitsThePlayerFor700AndIsRemoved3SecondsAfterDying()
 	{
 		GameObject boss = Spawn(spawner.zombie4, 10, 0, 0);
-		Assert.True(RunUntil(() => player.taken > 0));
-		Assert.Equal(700, player.taken);
-		Host.Run(170);
-		Assert.Equal(700, player.taken);
-		Host.Run(6);
-		Assert.Equal(1400, player.taken);
+		HitsThePlayerEvery2_9Seconds(700);
 
 		boss.GetComponent<bosscript>().hitpoints = 20;
 		Shoot(boss);
@@ -264,7 +263,7 @@ public class GameTests
 	[Fact]
 	public void WithEnoughMoneyAHitOnTheSmgBuysIt()
 	{
-		GameObject smg = GameObject.Find("smg") ?? spawner.smg;
+		GameObject smg = spawner.smg;
 		smg.SetActive(true);
 		spawner.money = 1999;
 		Shoot(smg);

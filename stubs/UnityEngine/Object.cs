@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -19,8 +20,8 @@ namespace UnityEngine
 			copy.name = source.name + "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			foreach (Object made in map.Values)
-				for (Type type = made.GetType(); made is Component && type != typeof(Component); type = type.BaseType)
+			foreach (Component made in map.Values.OfType<Component>())
+				for (Type type = made.GetType(); type != typeof(Component); type = type.BaseType)
 					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (field.GetValue(made) is Object value && map.TryGetValue(value, out Object inCopy))
 							field.SetValue(made, inCopy);

@@ -271,9 +271,9 @@ public class GameTests
 		Assert.Equal(80, smg.GetComponent<SMG>().hitpoints);
 		Assert.True(GameObject.Find("gun").activeSelf);
 
-		spawner.money = 2500;
+		spawner.money = 2000;
 		Shoot(smg);
-		Assert.Equal(500, spawner.money);
+		Assert.Equal(0, spawner.money);
 		Assert.True(GameObject.Find("weapon5").activeInHierarchy);
 		Assert.Null(GameObject.Find("gun"));
 	}

@@ -8,8 +8,8 @@ public class SMG : MonoBehaviour {
 
     }
     void Damage(float damage) {
-        // Each hit with enough money charges 2000 again, even when weapon 5 is already selected.
-        if (GameObject.Find("SpawnObject").GetComponent<spawn>().money > 1999) {
+        // A hit with enough money buys it, unless weapon 5 is already selected.
+        if (GameObject.Find("SpawnObject").GetComponent<spawn>().money > 1999 && GameObject.Find("playerController").GetComponent<weaponselector>().currentWeapon != 5) {
             GameObject.Find("playerController").GetComponent<weaponselector>().currentWeapon = 5;
             GameObject.Find("SpawnObject").GetComponent<spawn>().money = GameObject.Find("SpawnObject").GetComponent<spawn>().money - 2000;
         }

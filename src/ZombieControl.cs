@@ -112,10 +112,10 @@ public class ZombieControl : MonoBehaviour {
 			waypoint1.transform.position = GameObject.Find("weaponroot").transform.position;
 			agent.SetDestination(waypoint1.transform.position);
 			
-			if (distance < 6) {
+			if (distance < 6 && isAlive) {
 				
-				// 10 damage is sent on every frame spent within 6 units; nothing here limits how
-				// often.
+				// 10 damage is sent on every frame spent alive within 6 units; nothing here limits
+				// how often.
 				player.transform.SendMessageUpwards ("Damage",10f, SendMessageOptions.DontRequireReceiver);	
 				anim.SetBool ("punch", true);
 			}

@@ -119,7 +119,7 @@ public class ZombieControl1 : MonoBehaviour {
 		nav.speed = 0;
 		}
 		//when it disappears remove it
-		if (timer1>5) {DestroyImmediate(gameObject);}
+		if (timer1>5) {Destroy(gameObject);}
 				
 		
 		// A nuke sets hitpoints to -1 on every frame, which stops the agent here and kills the
@@ -238,7 +238,7 @@ public class ZombieControl1 : MonoBehaviour {
 
 		gameTime +=1*Time.deltaTime;
 		if ( gameTime >=deathTime )	 {
-			DestroyImmediate (this.gameObject);
+			Destroy (this.gameObject);
 			
 			
 		}
@@ -267,7 +267,7 @@ public class ZombieControl1 : MonoBehaviour {
 						rb.AddExplosionForce(250f, pos, 5, 3f);
 					}
 				}
-				DestroyImmediate ( gameObject);
+				Destroy ( gameObject);
 			}
 			
 			else {

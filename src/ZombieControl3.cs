@@ -196,7 +196,7 @@ if (oldhitpoints !=hitpoints) {
 
 		gameTime +=1*Time.deltaTime;
 		if ( gameTime >=deathTime )	 {
-			DestroyImmediate (this.gameObject);
+			Destroy (this.gameObject);
 						
 		}
 		if (hitpoints>0) headshot = false;
@@ -226,7 +226,7 @@ if (oldhitpoints !=hitpoints) {
 						rb.AddExplosionForce(250f, pos, 5, 3f);
 					}
 				}
-				DestroyImmediate (gameObject);
+				Destroy (gameObject);
 				
 			}
 			

@@ -62,6 +62,23 @@ public class GameTests
 		Host.Run(10 + (int)(Vector3.Distance(GameObject.Find("playerController").transform.position, target.transform.position) * 7.2f));
 	}
 
+	// The game's log while it runs.
+	static string Log(Action run)
+	{
+		var log = new StringWriter();
+		TextWriter error = Console.Error;
+		Console.SetError(log);
+		try
+		{
+			run();
+		}
+		finally
+		{
+			Console.SetError(error);
+		}
+		return log.ToString();
+	}
+
 	[Fact]
 	public void ReleasingTheMouseButtonShootsABallAtTheGun()
 	{
@@ -182,6 +199,9 @@ public class GameTests
 		for (int shot = 0; shot < 6; shot++) Shoot(zombie);
 		Assert.Equal(200, spawner.money);
 		Assert.False(zombie.GetComponent<Collider>().enabled);
+		taken = player.taken;
+		Host.Frame();
+		Assert.Equal(taken, player.taken);
 	}
 
 	[Fact]
@@ -242,6 +262,13 @@ public class GameTests
 		Shoot(zombie);
 		Assert.Equal(100 + 10 + 10 + 100, spawner.money);
 		Assert.False(zombie.GetComponent<Collider>().enabled);
+
+		// The corpse is removed 5 s later, and a zombie killed by a headshot at once.
+		GameObject second = Spawn(spawner.zombie3, 10, 0, 12);
+		string log = Log(() => { Host.Run(300); Shoot(second.transform.Cast<Transform>().Single().gameObject); });
+		Assert.Null(GameObject.Find("zombie3(Clone)"));
+		Assert.Equal(220 + 10 + 200, spawner.money);
+		Assert.DoesNotContain("MissingReferenceException", log);
 	}
 
 	[Fact]
@@ -405,22 +432,15 @@ public class GameTests
 	[Fact]
 	public void ColLogsWhatCollidesWithIt()
 	{
-		var log = new StringWriter();
-		TextWriter error = Console.Error;
-		Console.SetError(log);
-		try
+		string log = Log(() =>
 		{
 			GameObject wall = new GameObject("wall");
 			wall.AddComponent<SphereCollider>();
 			wall.AddComponent<col>();
 			new GameObject("ball") { tag = "Ball" }.AddComponent<SphereCollider>();
 			Host.Frame();
-		}
-		finally
-		{
-			Console.SetError(error);
-		}
-		Assert.Contains("ball destroyed", log.ToString());
-		Assert.Contains("old script working", log.ToString());
+		});
+		Assert.Contains("ball destroyed", log);
+		Assert.Contains("old script working", log);
 	}
 }

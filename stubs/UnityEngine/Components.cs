@@ -15,8 +15,8 @@ namespace UnityEngine
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
 
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public bool GetBool(string name) { return parameters.TryGetValue(name, out object value) && (bool)value; }
+		public void SetBool(string name, bool value) { Alive(); parameters[name] = value; }
+		public bool GetBool(string name) { Alive(); return parameters.TryGetValue(name, out object value) && (bool)value; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
 
 		internal override Component CopyTo(GameObject copy)
@@ -25,6 +25,11 @@ namespace UnityEngine
 			made.parameters = new Dictionary<string, object>(parameters);
 			return made;
 		}
+	}
+
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
 	}
 
 	public struct AnimatorStateInfo

@@ -135,6 +135,12 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
+		// As in the engine, a component of a destroyed object can't be used.
+		internal void Alive()
+		{
+			if (gameObject.removed) throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed");
+		}
+
 		// Calls the method on this object's scripts, then on each parent's, up to the root.
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
 		{
